@@ -76,20 +76,16 @@ public class RuleTests
     {
         using var application = await TestApplication.StartAsync();
         var services = application.ServiceProvider;
-        var channel = await services.NewChannelAsync();
-        var album = await services.NewAlbumAsync();
-        var plan = await services.NewPlanAsync();
-        var item = await services.NewItemAsync();
         var exam = await services.NewExamAsync();
         var question = await services.NewQuestionAsync();
         var badStatus = (Status)99;
         var userPlans = (UserPlans)Activator.CreateInstance(typeof(UserPlans), nonPublic: true);
 
-        await Assert.ThrowsAsync<ArgumentException>(() => services.GetRequiredService<PlanAlbumsManager>().CreateAsync(channel.Id, "", "ALB-X", "", "", badStatus, 0));
-        await Assert.ThrowsAsync<ArgumentException>(() => services.GetRequiredService<PlansManager>().CreateAsync(album.Id, "", "PLN-X", "", "", 0, 0, 0, 0, 0, badStatus, 0));
-        await Assert.ThrowsAsync<ArgumentException>(() => services.GetRequiredService<PlanItemsManager>().CreateAsync(plan.Id, "", "ITM-X", "", "", PlanItemType.None, badStatus, 0, ""));
-        await Assert.ThrowsAsync<ArgumentException>(() => services.GetRequiredService<PlanItemsManager>().CreateAsync(plan.Id, "", "ITM-Y", "", "", (PlanItemType)99, Status.Active, 0, ""));
-        await Assert.ThrowsAsync<ArgumentException>(() => services.GetRequiredService<ExamsManager>().CreateAsync(item.Id, "", "EXM-X", "", "", "", "", 0m, badStatus, 0));
+        await Assert.ThrowsAsync<ArgumentException>(() => services.GetRequiredService<PlanAlbumsManager>().CreateAsync(exam.ChannelId, "", "ALB-X", "", "", badStatus, 0));
+        await Assert.ThrowsAsync<ArgumentException>(() => services.GetRequiredService<PlansManager>().CreateAsync(exam.PlanAlbumId, "", "PLN-X", "", "", 0, 0, 0, 0, 0, badStatus, 0));
+        await Assert.ThrowsAsync<ArgumentException>(() => services.GetRequiredService<PlanItemsManager>().CreateAsync(exam.PlanId, "", "ITM-X", "", "", PlanItemType.None, badStatus, 0, ""));
+        await Assert.ThrowsAsync<ArgumentException>(() => services.GetRequiredService<PlanItemsManager>().CreateAsync(exam.PlanId, "", "ITM-Y", "", "", (PlanItemType)99, Status.Active, 0, ""));
+        await Assert.ThrowsAsync<ArgumentException>(() => services.GetRequiredService<ExamsManager>().CreateAsync(exam.PlanItemId, "", "EXM-X", "", "", "", "", 0m, badStatus, 0));
         await Assert.ThrowsAsync<ArgumentException>(() => services.GetRequiredService<ExamQuestionsManager>().CreateAsync(exam.Id, "", "", "", "", false, badStatus, 0m, 0));
         await Assert.ThrowsAsync<ArgumentException>(() => services.GetRequiredService<ExamQuestionItemsManager>().CreateAsync(question.Id, "", false, false, "", "", "", badStatus, 0));
         Assert.Throws<ArgumentException>(() => userPlans.SetStatus((UserPlanStatus)99));
