@@ -14,7 +14,7 @@ using QuaviNia.XTime.MCN.Plan.Manager;
 using QuaviNia.XTime.Site.Site;
 
 using var application = await AbpApplicationFactory.CreateAsync<MCNDomainModule>(options =>
-    { });
+    options.Configuration.CommandLineArgs = ["--Abp:Telemetry:IsEnabled=false"]);
 await application.InitializeAsync();
 var services = application.ServiceProvider;
 
