@@ -1,4 +1,5 @@
 using System;
+using System.Reflection;
 using System.Threading.Tasks;
 using Microsoft.Extensions.DependencyInjection;
 using Volo.Abp;
@@ -91,5 +92,15 @@ public class RuleTests
         Assert.Throws<ArgumentException>(() => userPlans.SetStatus((UserPlanStatus)99));
         Assert.Throws<ArgumentException>(() => new UserPlanAlbums(Guid.Empty, Guid.Empty, UserPlanStatus.None, 0m).SetStatus((UserPlanStatus)99));
         Assert.Throws<ArgumentException>(() => new UserPlanItems(Guid.Empty, Guid.Empty, Guid.Empty, Guid.Empty, UserPlanStatus.None, 0m, 0m).SetStatus((UserPlanStatus)99));
+    }
+
+    [Fact]
+    public void A_new_user_plan_records_when_it_was_created()
+    {
+        var before = DateTime.Now;
+        var userPlans = (UserPlans)Activator.CreateInstance(typeof(UserPlans), BindingFlags.Instance | BindingFlags.NonPublic, null,
+            new object[] { Guid.NewGuid(), Guid.NewGuid(), Guid.NewGuid(), null, UserPlanStatus.None, 0m }, null);
+
+        Assert.InRange(userPlans.CreateDate, before, DateTime.Now);
     }
 }

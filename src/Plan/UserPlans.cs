@@ -28,10 +28,9 @@ namespace QuaviNia.XTime.MCN.Plan
         public decimal CompletePercent { get; private set; }
 
         /// <summary>
-        /// CreateDate is never assigned here, so it keeps default(DateTime) unless it is loaded
-        /// from storage.
+        /// Set when the record is created; a record loaded from storage keeps its stored value.
         /// </summary>
-        public DateTime CreateDate { get; private set; }
+        public DateTime CreateDate { get; private set; } = DateTime.Now;
 
         public override object[] GetKeys()
         {
