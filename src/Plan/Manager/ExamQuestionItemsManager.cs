@@ -131,9 +131,8 @@ namespace QuaviNia.XTime.MCN.Plan.Manager
                 .SetMedia(media)
                 .SetIsMulti(isMulti)
                 .SetIsAnswer(isAnswer);
-            // autoSave is ignored here and false is always passed, so the change waits for the
-            // unit of work.
-            model = await _examQuestionItemsRepository.UpdateAsync(model, autoSave: false).ConfigureAwait(false);
+            // With autoSave false the change waits for the unit of work.
+            model = await _examQuestionItemsRepository.UpdateAsync(model, autoSave).ConfigureAwait(false);
 
             return model;
         }

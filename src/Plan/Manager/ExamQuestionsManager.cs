@@ -120,8 +120,7 @@ namespace QuaviNia.XTime.MCN.Plan.Manager
                 .SetMedia(media)
                 .SetIsMulti(isMulti)
                 .SetScore(score);
-            // false is always passed here, whatever autoSave says.
-            model = await _examQuestionsRepository.UpdateAsync(model, autoSave: false).ConfigureAwait(false);
+            model = await _examQuestionsRepository.UpdateAsync(model, autoSave).ConfigureAwait(false);
 
             return model;
         }

@@ -179,8 +179,7 @@ public class ExamsManager : DomainService
         model.SetQualifiedScore(qualifiedScore);
 
         // 更新到数据仓库
-        model = await _examsRepository.UpdateAsync(model).ConfigureAwait(false);
-        // The autoSave argument is accepted here but not forwarded to UpdateAsync.
+        model = await _examsRepository.UpdateAsync(model, autoSave).ConfigureAwait(false);
         return model;
     }
 

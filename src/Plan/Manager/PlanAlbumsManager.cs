@@ -140,8 +140,7 @@ public class PlanAlbumsManager : DomainService
         model.SetTitle(title);
 
         // 更新到数据仓库
-        model = await _planAlbumsRepository.UpdateAsync(model).ConfigureAwait(false);
-        // The autoSave argument is accepted but not passed to UpdateAsync.
+        model = await _planAlbumsRepository.UpdateAsync(model, autoSave).ConfigureAwait(false);
         return model;
     }
 

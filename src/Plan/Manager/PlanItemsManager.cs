@@ -187,11 +187,10 @@ public class PlanItemsManager : DomainService
         model.SetStatus(status);
         model.SetSynopsis(synopsis);
         model.SetTitle(title);
-        // The autoSave argument is not forwarded to the item or detail update calls.
         model.SetMedia(media);
 
         // 更新到数据仓库
-        model = await _planItemsRepository.UpdateAsync(model).ConfigureAwait(false);
+        model = await _planItemsRepository.UpdateAsync(model, autoSave).ConfigureAwait(false);
 
         // 获取详情
         var info = (await _planItemInfosRepository
@@ -214,7 +213,7 @@ public class PlanItemsManager : DomainService
             info.SetContent(content);
 
             // 添加到数据仓库
-            await _planItemInfosRepository.InsertAsync(info).ConfigureAwait(false);
+            await _planItemInfosRepository.InsertAsync(info, autoSave).ConfigureAwait(false);
         }
         else
         {
@@ -225,7 +224,7 @@ public class PlanItemsManager : DomainService
             info.SetContent(content);
 
             // 更新到数据仓库
-            await _planItemInfosRepository.UpdateAsync(info).ConfigureAwait(false);
+            await _planItemInfosRepository.UpdateAsync(info, autoSave).ConfigureAwait(false);
         }
         // The returned entity is the updated plan item; the detail row is saved separately and not
         // returned.
