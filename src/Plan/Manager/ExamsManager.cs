@@ -218,7 +218,7 @@ public class ExamsManager : DomainService
         }
 
         // 设置编码
-        exams.Code = code;
+        exams.Code = code.Trim();
     }
 
     /// <summary>

@@ -179,7 +179,7 @@ public class PlanAlbumsManager : DomainService
         }
 
         // 设置编码
-        planAlbum.Code = code;
+        planAlbum.Code = code.Trim();
     }
 
     /// <summary>

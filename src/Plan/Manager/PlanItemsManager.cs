@@ -266,7 +266,7 @@ public class PlanItemsManager : DomainService
         }
 
         // 设置编码
-        planItem.Code = code;
+        planItem.Code = code.Trim();
     }
 
     /// <summary>

@@ -141,7 +141,7 @@ public class PlansManager : DomainService
         }
 
         // 设置编码
-        plan.Code = code;
+        plan.Code = code.Trim();
     }
 
     /// <summary>
