@@ -154,8 +154,7 @@ namespace QuaviNia.XTime.MCN.Plan
             XTime.Enum.Status status
             )
         {
-            var isDefined = System.Enum.IsDefined(typeof(XTime.Enum.Status), status);
-            if (!isDefined)
+            if (!System.Enum.IsDefined(typeof(XTime.Enum.Status), status))
             {
                 throw new ArgumentException("status is not correct!");
             }

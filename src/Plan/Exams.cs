@@ -163,8 +163,7 @@ namespace QuaviNia.XTime.MCN.Plan
         {
             // Same enum-definition check as the other entities, so stored statuses stay within
             // Status.
-            var isDefined = System.Enum.IsDefined(typeof(XTime.Enum.Status), status);
-            if (!isDefined)
+            if (!System.Enum.IsDefined(typeof(XTime.Enum.Status), status))
             {
                 throw new ArgumentException("status is not correct!");
             }
