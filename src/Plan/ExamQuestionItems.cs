@@ -10,7 +10,7 @@ namespace QuaviNia.XTime.MCN.Plan
     /// <summary>
     /// 考试主题
     /// </summary>
-    public class ExamQuestionItems : Entity<System.Guid>, ISoftDelete, IEquatable<ExamQuestionItems>, Volo.Abp.MultiTenancy.IMultiTenant
+    public class ExamQuestionItems : Entity<Guid>, ISoftDelete, IEquatable<ExamQuestionItems>, Volo.Abp.MultiTenancy.IMultiTenant
     {        
         /// <summary>
         /// 租户编号

@@ -9,7 +9,7 @@ namespace QuaviNia.XTime.MCN.Plan
     /// A plan sits under an album. The constructor sets only AlbumId, and SiteId and ChannelId are
     /// filled by code in this assembly.
     /// </summary>
-    public class Plans : FullAuditedAggregateRoot<System.Guid>, IMultiTenant, Volo.Abp.ISoftDelete
+    public class Plans : FullAuditedAggregateRoot<Guid>, IMultiTenant, Volo.Abp.ISoftDelete
     {
         public Guid? TenantId { get; set; }
         public Guid SiteId { get; internal set; }

@@ -46,13 +46,13 @@ namespace QuaviNia.XTime.MCN.Plan
             CompletePercent = completePercent;
         }
 
-        public UserPlanAlbums SetUserId(System.Guid userId)
+        public UserPlanAlbums SetUserId(Guid userId)
         {
             UserId = userId;
             return this;
         }
 
-        public UserPlanAlbums SetAlbumId(System.Guid albumId)
+        public UserPlanAlbums SetAlbumId(Guid albumId)
         {
             AlbumId = albumId;
             return this;

@@ -58,25 +58,25 @@ namespace QuaviNia.XTime.MCN.Plan
             ViewDuration = viewDuration;
         }
 
-        public UserPlanItems SetUserId(System.Guid userId)
+        public UserPlanItems SetUserId(Guid userId)
         {
             UserId = userId;
             return this;
         }
 
-        public UserPlanItems SetAlbumId(System.Guid albumId)
+        public UserPlanItems SetAlbumId(Guid albumId)
         {
             AlbumId = albumId;
             return this;
         }
 
-        public UserPlanItems SetPlanId(System.Guid planId)
+        public UserPlanItems SetPlanId(Guid planId)
         {
             PlanId = planId;
             return this;
         }
 
-        public UserPlanItems SetItemId(System.Guid itemId)
+        public UserPlanItems SetItemId(Guid itemId)
         {
             ItemId = itemId;
             return this;

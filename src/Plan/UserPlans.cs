@@ -59,19 +59,19 @@ namespace QuaviNia.XTime.MCN.Plan
             CompletePercent = completePercent;
         }
 
-        public UserPlans SetUserId(System.Guid userId)
+        public UserPlans SetUserId(Guid userId)
         {
             UserId = userId;
             return this;
         }
 
-        public UserPlans SetAlbumId(System.Guid albumId)
+        public UserPlans SetAlbumId(Guid albumId)
         {
             AlbumId = albumId;
             return this;
         }
 
-        public UserPlans SetPlanId(System.Guid planId)
+        public UserPlans SetPlanId(Guid planId)
         {
             PlanId = planId;
             return this;

@@ -19,18 +19,18 @@ namespace QuaviNia.XTime.MCN.Settings
             {
                 // Creates the group here only if no other module has created it. Both branches
                 // then add the same toggle feature, named "XTime.MCN", with a default of "true".
-                featureGroup = context.AddGroup("Module", LocalizableString.Create<XTime.MCN.Localization.MCNResource>("XTime.Module"));
+                featureGroup = context.AddGroup("Module", LocalizableString.Create<MCNResource>("XTime.Module"));
                 featureGroup.AddFeature(
                 "XTime.MCN",
                 "true",
-                LocalizableString.Create<XTime.MCN.Localization.MCNResource>("XTime.MCN"), null, new ToggleStringValueType(), true, true);
+                LocalizableString.Create<MCNResource>("XTime.MCN"), null, new ToggleStringValueType(), true, true);
             }
             else
             {
                 featureGroup.AddFeature(
                 "XTime.MCN",
                 "true",
-                LocalizableString.Create<XTime.MCN.Localization.MCNResource>("XTime.MCN"), null, new ToggleStringValueType(), true, true);
+                LocalizableString.Create<MCNResource>("XTime.MCN"), null, new ToggleStringValueType(), true, true);
             }
         }
     }
